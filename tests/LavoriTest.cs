@@ -25,7 +25,7 @@ namespace Tests
 			{
 				TreeNode radice = d.Campo<TreeView>("twModuli").Nodes.Cast<TreeNode>().Single();
 				Assert.Equal(frmNewProgram_x89.r9, radice.Text);
-				Assert.Equal(frmMain.GetListaModuli().Select(m => m.IdModulo), radice.Nodes.Cast<TreeNode>().Select(n => n.Text));
+				Assert.Equal(new[] { "NP-100", "NP-110U", "NP-200", "NP-210U" }, radice.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				Assert.False(d.Campo<Button>("btnOk").Enabled);
 				Assert.Equal(d.Cartella + Path.DirectorySeparatorChar, d.Campo<TextBox>("txtLocation").Text);
 			});
@@ -51,16 +51,21 @@ namespace Tests
 		[Fact]
 		public void Job2_AnteprimaDiOgniModulo()
 		{
+			Dictionary<string, string[]> conteggi = new Dictionary<string, string[]>
+			{
+				["NP-100"] = new[] { "8", "0", "0", "0", "2", "2", "2" },
+				["NP-110U"] = new[] { "16", "4", "0", "0", "4", "2", "4" },
+				["NP-200"] = new[] { "8", "0", "2", "0", "2", "6", "2" },
+				["NP-210U"] = new[] { "24", "4", "2", "2", "6", "6", "4" }
+			};
 			Dialogo d = new Dialogo();
 			d.Esegui(() =>
 			{
-				foreach (Modulo m in frmMain.GetListaModuli())
+				foreach (Modulo m in conteggi.Keys.Select(id => frmMain.GetListaModuli().Single(x => x.IdModulo == id)))
 				{
 					d.Crea("", m.IdModulo);
-					string[] conteggi = { "TipoI", "TipoJ", "TipoC", "TipoF" };
-					Assert.Equal(conteggi.Select(c => (string)typeof(Modulo).GetProperty("NumeroIngressi" + c).GetValue(m)).Concat(new[] { m.NumeroSegnaliTest, m.NumeroUsciteSicure, m.NumeroUsciteNonSicure }),
-						conteggi.Select(c => "txtNumIngressi" + c).Concat(new[] { "txtNumSegnaliTest", "txtNumUsciteSicure", "txtNumUsciteNonSic" }).Select(c => d.Campo<TextBox>(c).Text));
-					Assert.Equal(m.ConUSB, d.Campo<PictureBox>("imageUSB").Visible);
+					Assert.Equal(conteggi[m.IdModulo], new[] { "IngressiTipoI", "IngressiTipoJ", "IngressiTipoC", "IngressiTipoF", "SegnaliTest", "UsciteSicure", "UsciteNonSic" }.Select(c => d.Campo<TextBox>("txtNum" + c).Text));
+					Assert.Equal(m.IdModulo.EndsWith("U"), d.Campo<PictureBox>("imageUSB").Visible);
 					GemnisEngine.PublicClassHW hw = d.Campo<ModuleBuilder>("moduleBuilder1").ModuleStruct;
 					Assert.Equal(m.IdModulo, hw.ModuleCode);
 					Assert.Equal(Enumerable.Range(-4, 9).Select(p => m.Schede.SingleOrDefault(s => s.Posizione == p)?.Tipo
