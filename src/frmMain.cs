@@ -10,13 +10,13 @@ namespace Minotra.Software
 	// Only the static members of the main window that the "New program" dialog uses.
 	public static class frmMain
 	{
-		public enum ad
+		public enum Modalita
 		{
 			Normale,
 			Demo
 		}
 
-		public static ad ModeSetting = ad.Normale;
+		public static Modalita ModeSetting = Modalita.Normale;
 
 		public static string UserLogged = Environment.UserName;
 

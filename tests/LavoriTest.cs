@@ -138,14 +138,14 @@ namespace Tests
 		{
 			Dialogo d = new Dialogo();
 			File.WriteAllText(Path.Combine(d.Cartella, "demo" + Estensione), "vecchio");
-			frmMain.ModeSetting = frmMain.ad.Demo;
+			frmMain.ModeSetting = frmMain.Modalita.Demo;
 			try
 			{
 				Assert.Equal(DialogResult.OK, d.Esegui(() => d.Crea("demo", "NP-110U")));
 			}
 			finally
 			{
-				frmMain.ModeSetting = frmMain.ad.Normale;
+				frmMain.ModeSetting = frmMain.Modalita.Normale;
 			}
 			Assert.Empty(d.Messaggi);
 			Assert.True((bool)XDocument.Load(d.Form.NomeFile).Root.Attribute("Demo"));
