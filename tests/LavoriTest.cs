@@ -24,7 +24,7 @@ namespace Tests
 			d.Esegui(() =>
 			{
 				TreeNode radice = d.Campo<TreeView>("twModuli").Nodes.Cast<TreeNode>().Single();
-				Assert.Equal(frmNewProgram_x89.r9, radice.Text);
+				Assert.Equal(MessaggiNuovoProgramma.RadiceModuli, radice.Text);
 				Assert.Equal(new[] { "NP-100", "NP-110U", "NP-200", "NP-210U" }, radice.Nodes.Cast<TreeNode>().Select(n => n.Text));
 				Assert.False(d.Campo<Button>("btnOk").Enabled);
 				Assert.Equal(d.Cartella + Path.DirectorySeparatorChar, d.Campo<TextBox>("txtLocation").Text);
@@ -39,7 +39,7 @@ namespace Tests
 			{
 				Dialogo d = new Dialogo();
 				d.Esegui(() => Assert.Empty(d.Campo<TreeView>("twModuli").Nodes));
-				Assert.Equal(new[] { frmNewProgram_x89.r3 }, d.Messaggi);
+				Assert.Equal(new[] { MessaggiNuovoProgramma.ErroreCaricamentoModuli }, d.Messaggi);
 				Assert.Contains("Moduli.xml", File.ReadLines(Logger.FileLog).Last());
 			}
 			finally
@@ -128,7 +128,7 @@ namespace Tests
 				d.Campo<TextBox>("txtLocation").Text = Path.Combine(d.Cartella, "manca/");
 				d.Crea("nuovo");
 			}, DialogResult.No));
-			Assert.Equal(new[] { frmNewProgram_x89.r10, frmNewProgram_x89.r6, "\"a/b\" can't be a file name.", frmNewProgram_x89.r5 }, d.Messaggi);
+			Assert.Equal(new[] { MessaggiNuovoProgramma.SelezionareModulo, MessaggiNuovoProgramma.FileEsistenteSostituire, "\"a/b\" can't be a file name.", MessaggiNuovoProgramma.CartellaInesistente }, d.Messaggi);
 			Assert.Equal("vecchio", File.ReadAllText(esistente));
 			Assert.Equal(new[] { esistente }, Directory.GetFiles(d.Cartella));
 		}
