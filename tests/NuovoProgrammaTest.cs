@@ -13,12 +13,12 @@ using Posizione = GemnisEngineClass.GemnisEngine.PublicClassHW.PublicClassBoardP
 
 namespace Tests
 {
-	public class LavoriTest
+	public class NuovoProgrammaTest
 	{
 		private static readonly string Estensione = bh.lc("\u0011OEETZ");
 
 		[Fact]
-		public void Job1_ApreIlDialogoConIlCatalogo()
+		public void ApreIlDialogoConIlCatalogo()
 		{
 			Dialogo d = new Dialogo();
 			d.Esegui(() =>
@@ -32,7 +32,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job1_CatalogoIlleggibile()
+		public void CatalogoIlleggibile()
 		{
 			File.Move(frmMain.FileModuli, frmMain.FileModuli + ".via");
 			try
@@ -49,7 +49,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job2_AnteprimaDiOgniModulo()
+		public void AnteprimaDiOgniModulo()
 		{
 			Dictionary<string, string[]> conteggi = new Dictionary<string, string[]>
 			{
@@ -76,7 +76,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job2_CreateModuleRifiuta()
+		public void CreateModuleRifiuta()
 		{
 			GemnisEngine engine = new GemnisEngine();
 			foreach (Posizione scheda in new[]
@@ -93,7 +93,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job3_Scegli()
+		public void Scegli()
 		{
 			Dialogo d = new Dialogo();
 			d.Esegui(() => d.Campo<Button>("btnScegli").PerformClick());
@@ -101,7 +101,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job4_CreaIlProgramma()
+		public void CreaIlProgramma()
 		{
 			Dialogo d = new Dialogo();
 			Assert.Equal(DialogResult.OK, d.Esegui(() => d.Crea("impianto", "NP-200")));
@@ -114,7 +114,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job4_ControlliPrimaDiCreare()
+		public void ControlliPrimaDiCreare()
 		{
 			Dialogo d = new Dialogo();
 			string esistente = Path.Combine(d.Cartella, "vecchio" + Estensione);
@@ -134,7 +134,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job4_InDemoSostituisceSenzaChiedere()
+		public void InDemoSostituisceSenzaChiedere()
 		{
 			Dialogo d = new Dialogo();
 			File.WriteAllText(Path.Combine(d.Cartella, "demo" + Estensione), "vecchio");
@@ -152,7 +152,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job4_CreaNuovoProgrammaFallisce()
+		public void CreaNuovoProgrammaFallisce()
 		{
 			Modulo modulo = frmMain.GetListaModuli()[0];
 			foreach (string location in new[] { "/manca/", "/proc/" })
@@ -164,7 +164,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Job5_Annulla()
+		public void Annulla()
 		{
 			Dialogo d = new Dialogo();
 			Assert.Equal(DialogResult.Cancel, d.Esegui(() =>
